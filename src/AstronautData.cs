@@ -39,13 +39,12 @@ public class AstronautData : MonoBehaviour {
 
 
 	/// <summary>
-	/// isUnlocked ends up true whatever the cost, because the assignment sits outside the if.
+	/// Only zero-cost astronauts are unlocked here.
 	/// </summary>
 	void CheckUnlockStatus(){
 		if (unlockCost == 0) {
 			Prefs.UnlockAstronaut (name);
+			isUnlocked = true;
 		}
-
-		isUnlocked = true;
 	}
 }

@@ -319,7 +319,7 @@ public class GameController: MonoBehaviour {
 	// -- Miscellaneous --
 	public int GetCurrentGemAmount()
 	{
-		return 8217;
+		return Prefs.GetInt ("Gems");
 	}
 	public int GetCurrentScore()
 	{

@@ -137,13 +137,13 @@ public class Platforms : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Snaps the platforms to ±8 and tweens them to the same spot, so no visible motion remains.
+	/// Platforms leave from their rest heights of ±3.5 to y ±8 over one second.
 	/// </summary>
 	public void OutroAnimation() {
 		
-		platforms[0].transform.localPosition = new Vector3(0,8,0);	
+		platforms[0].transform.localPosition = new Vector3(0,3.5f,0);	
 		moveTweenUp = platforms[0].transform.DOLocalMove(new Vector3(0,8,0),1);
-		platforms[1].transform.localPosition = new Vector3(0,-8,0);	
+		platforms[1].transform.localPosition = new Vector3(0,-3.5f,0);	
 		moveTweenDwon = platforms[1].transform.DOLocalMove(new Vector3(0,-8,0),1);
 	}
 							
