@@ -31,7 +31,7 @@ namespace DG.Tweening
 				v => { t.eulerAngles = t.eulerAngles + (v - done); done = v; }, endValue);
 		}
 
-		/// <summary>Moves position at constant speed along the path from the current position through the nodes
+		/// <summary>Moves position at constant speed along the path from the current position (unless it is the first node) through the nodes
 		/// (Catmull-Rom sampled at resolution points a segment, or straight lines).</summary>
 		public static Tweener DOPath(this Transform t, Vector3[] path, float duration, PathType pathType = PathType.Linear,
 			PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
@@ -40,7 +40,8 @@ namespace DG.Tweening
 			List<float> dist = new List<float>();
 			return DOTween.Add(new Tweener(), t, duration, from => {
 				List<Vector3> p = new List<Vector3>(path);
-				p.Insert(0, t.position);
+				if (path.Length == 0 || Vector3.Distance(path[0], t.position) > 0.001f)
+					p.Insert(0, t.position);
 				pts.Clear();
 				if (pathType == PathType.CatmullRom && resolution > 0) {
 					for (int i = 0; i < p.Count - 1; i++)
