@@ -132,7 +132,7 @@ public class SceneBuilder {
 		killZones.KillZoneRight = MakeKillZone(killZones.transform, "Right", 2.5f);
 
 		GameObject docksObject = Make("Docks", root);
-		foreach (float side in new[] { -4.5f, 4.5f }) {
+		foreach (float side in new[] { -5.2f, 5.2f }) {
 			BoxCollider2D dock = docksObject.AddComponent<BoxCollider2D>();
 			dock.size = new Vector2(1, 2);
 			dock.offset = new Vector2(side, 0);
@@ -214,13 +214,13 @@ public class SceneBuilder {
 		pathWay.isMovingRight = right;
 		float s = right ? 1 : -1, y = 3.1f;
 		Vector3[][] nodes = {
-			new[] { new Vector3(-4.5f * s, 7), new Vector3(-3.6f * s, 2.5f), new Vector3(-2.5f * s, -y) },
+			new[] { new Vector3(-4.5f * s, 7), new Vector3(-4.2f * s, 3.2f), new Vector3(-3.2f * s, 0.3f), new Vector3(-2.5f * s, -y) },
 			new[] { new Vector3(-2.5f * s, -y), new Vector3(-1.25f * s, 0), new Vector3(0, y) },
 			new[] { new Vector3(0, y), new Vector3(1.25f * s, 0), new Vector3(2.5f * s, -y) },
-			new[] { new Vector3(2.5f * s, -y), new Vector3(3.9f * s, -1.2f), new Vector3(5.2f * s, 0) },
+			new[] { new Vector3(2.5f * s, -y), new Vector3(4.2f * s, -1.2f), new Vector3(5.8f * s, 0) },
 		};
 		for (int i = 0; i < nodes.Length; i++) {
-			Vector3 end = nodes[i][2];
+			Vector3 end = nodes[i][nodes[i].Length - 1];
 			PathSettings path = MakePath(pathWay.transform, "Path" + i, i == 3 ? PlatformPosition.Miniature : end.y < 0 ? PlatformPosition.Bottom : PlatformPosition.Top, nodes[i]);
 			path.SpectialMove = special && i == 0;
 			path.SpecialStart = 0.3f;

@@ -71,11 +71,13 @@ public class AudioController : MonoBehaviour {
 
 
 	/// <summary>
-	/// The "Was...Enabled" flags unmute first; the "Muted" flags run after, so muted wins when both
-	/// are set.
+	/// The "Muted" flags are read before the "Was...Enabled" flags unmute (which clears them), so muted
+	/// wins when both are set.
 	/// </summary>
 	void CheckAudioSettings(){
 		Debug.Log ("Checking audio settings");
+		bool musicMuted = Prefs.GetBool ("MusicMuted");
+		bool soundMuted = Prefs.GetBool ("SoundMuted");
 
 		if (Prefs.GetBool ("WasMusicEnabled")) {
 			UnmuteMusic();
@@ -85,12 +87,12 @@ public class AudioController : MonoBehaviour {
 			UnmuteSound();
 		}
 
-		if (Prefs.GetBool ("MusicMuted")) {
+		if (musicMuted) {
 			MuteMusic();
 			Debug.Log ("Muting music");
 		}
 
-		if (Prefs.GetBool ("SoundMuted")) {
+		if (soundMuted) {
 			MuteSound();
 			Debug.Log ("Muting sound");
 		}
