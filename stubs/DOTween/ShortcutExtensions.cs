@@ -3,29 +3,23 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace DG.Tweening
-{
-	public static class ShortcutExtensions
-	{
-		public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration)
-		{
+namespace DG.Tweening {
+	public static class ShortcutExtensions {
+		public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration) {
 			return DOTween.Vector(t, duration, () => t.localPosition, v => t.localPosition = v, endValue);
 		}
 
-		public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration)
-		{
+		public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration) {
 			return DOTween.Vector(t, duration, () => new Vector3(t.localPosition.y, 0, 0),
 				v => { Vector3 p = t.localPosition; p.y = v.x; t.localPosition = p; }, new Vector3(endValue, 0, 0));
 		}
 
-		public static Tweener DOScale(this Transform t, float endValue, float duration)
-		{
+		public static Tweener DOScale(this Transform t, float endValue, float duration) {
 			return DOTween.Vector(t, duration, () => t.localScale, v => t.localScale = v, new Vector3(endValue, endValue, endValue));
 		}
 
 		/// <summary>WorldAxisAdd: adds endValue (degrees) to eulerAngles, step by step, so other rotations still apply.</summary>
-		public static Tweener DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode)
-		{
+		public static Tweener DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode) {
 			Vector3 done = Vector3.zero;
 			return DOTween.Vector(t, duration, () => { done = Vector3.zero; return done; },
 				v => { t.eulerAngles = t.eulerAngles + (v - done); done = v; }, endValue);
@@ -34,8 +28,7 @@ namespace DG.Tweening
 		/// <summary>Moves position at constant speed along the path from the current position (unless it is the first node) through the nodes
 		/// (Catmull-Rom sampled at resolution points a segment, or straight lines).</summary>
 		public static Tweener DOPath(this Transform t, Vector3[] path, float duration, PathType pathType = PathType.Linear,
-			PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
-		{
+			PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null) {
 			List<Vector3> pts = new List<Vector3>();
 			List<float> dist = new List<float>();
 			return DOTween.Add(new Tweener(), t, duration, from => {
@@ -66,84 +59,70 @@ namespace DG.Tweening
 			});
 		}
 
-		static Vector3 CatmullRom(Vector3 p0, Vector3 p1, Vector3 p2, Vector3 p3, float t)
-		{
+		static Vector3 CatmullRom(Vector3 p0, Vector3 p1, Vector3 p2, Vector3 p3, float t) {
 			return (p1 * 2 + (p2 - p0) * t + (p0 * 2 - p1 * 5 + p2 * 4 - p3) * (t * t) + (p1 * 3 - p0 - p2 * 3 + p3) * (t * t * t)) * 0.5f;
 		}
 	}
 
-	public static class TweenSettingsExtensions
-	{
-		public static T SetEase<T>(this T t, Ease ease) where T : Tween
-		{
+	public static class TweenSettingsExtensions {
+		public static T SetEase<T>(this T t, Ease ease) where T : Tween {
 			if (t != null) { t.ease = ease; t.curve = null; }
 			return t;
 		}
 
-		public static T SetEase<T>(this T t, AnimationCurve curve) where T : Tween
-		{
+		public static T SetEase<T>(this T t, AnimationCurve curve) where T : Tween {
 			if (t != null) t.curve = curve;
 			return t;
 		}
 
-		public static T SetAs<T>(this T t, TweenParams p) where T : Tween
-		{
+		public static T SetAs<T>(this T t, TweenParams p) where T : Tween {
 			if (t != null && p != null) { t.ease = p.ease; t.curve = p.curve; }
 			return t;
 		}
 
 		/// <summary>The duration given becomes a speed: duration = distance / speed, fixed when the tween starts.</summary>
-		public static T SetSpeedBased<T>(this T t) where T : Tween
-		{
+		public static T SetSpeedBased<T>(this T t) where T : Tween {
 			if (t != null) t.speedBased = true;
 			return t;
 		}
 
-		public static T SetDelay<T>(this T t, float delay) where T : Tween
-		{
+		public static T SetDelay<T>(this T t, float delay) where T : Tween {
 			if (t != null) t.delay = delay;
 			return t;
 		}
 
-		public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
-		{
+		public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween {
 			if (t != null) t.onComplete = action;
 			return t;
 		}
 
 		/// <summary>Runs from the end value given to the value found at the start.</summary>
-		public static T From<T>(this T t) where T : Tween
-		{
+		public static T From<T>(this T t) where T : Tween {
 			if (t != null) t.from = true;
 			return t;
 		}
 	}
 
-	public static class TweenExtensions
-	{
+	public static class TweenExtensions {
 		/// <summary>Removes the tween; with complete it first jumps to the end and runs OnComplete. Nothing on null.</summary>
-		public static void Kill(this Tween t, bool complete = false)
-		{
+		public static void Kill(this Tween t, bool complete = false) {
 			if (t == null || !t.active) return;
 			if (complete) t.Complete();
 			else t.Remove();
 		}
 
 		/// <summary>Starts the tween now (start value taken), so PathLength is known.</summary>
-		public static void ForceInit(this Tween t)
-		{
+		public static void ForceInit(this Tween t) {
 			if (t != null && t.active) t.Begin();
 		}
 
 		/// <summary>Length of the path (or distance) once started; 0 before.</summary>
-		public static float PathLength(this Tween t)
-		{
+		public static float PathLength(this Tween t) {
 			return t != null ? t.length : 0;
 		}
 
 		/// <summary>Elapsed part of the duration, 0..1, delay excluded.</summary>
-		public static float ElapsedPercentage(this Tween t)
-		{
+		public static float ElapsedPercentage(this Tween t) {
 			if (t == null || !t.started) return 0;
 			return t.duration > 0 ? Math.Min(1, t.elapsed / t.duration) : 1;
 		}

@@ -2,8 +2,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public static class Everyplay
-{
+public static class Everyplay {
 	public delegate void ReadyForRecordingDelegate(bool enabled);
 	public delegate void FaceCamRecordingPermissionDelegate(bool granted);
 
@@ -21,14 +20,12 @@ public static class Everyplay
 	public static void StartRecording() { recording = true; Debug.Log("Everyplay: StartRecording"); }
 	public static void StopRecording() { recording = false; Debug.Log("Everyplay: StopRecording"); }
 
-	public static void SetMetadata(string key, object value)
-	{
+	public static void SetMetadata(string key, object value) {
 		metadata[key] = value;
 		Debug.Log("Everyplay: SetMetadata " + key + " = " + value);
 	}
 
-	public static void ShowSharingModal()
-	{
+	public static void ShowSharingModal() {
 		List<string> m = new List<string>();
 		foreach (KeyValuePair<string, object> kv in metadata) m.Add(kv.Key + "=" + kv.Value);
 		Debug.Log("Everyplay: ShowSharingModal (" + string.Join(", ", m) + ")");

@@ -4,23 +4,20 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>Added to the target by RotateBy; turns it frame by frame on Time.deltaTime and removes itself when done.</summary>
-public class iTween : MonoBehaviour
-{
+public class iTween : MonoBehaviour {
 	Vector3 degrees;
 	float time, delay, elapsed, done;
 	bool expo, loop, finished;
 
 	/// <summary>Pairs of key and value; keys are matched without regard to case.</summary>
-	public static Hashtable Hash(params object[] args)
-	{
+	public static Hashtable Hash(params object[] args) {
 		Hashtable h = new Hashtable(StringComparer.OrdinalIgnoreCase);
 		for (int i = 0; i + 1 < args.Length; i += 2)
 			h[args[i]] = args[i + 1];
 		return h;
 	}
 
-	public static void RotateBy(GameObject target, Hashtable args)
-	{
+	public static void RotateBy(GameObject target, Hashtable args) {
 		Hashtable h = new Hashtable(args, StringComparer.OrdinalIgnoreCase);
 		Vector3 amount = h["amount"] is Vector3 v ? v : Vector3.zero;
 		float time = h.ContainsKey("time") ? Convert.ToSingle(h["time"]) : 1;
@@ -37,8 +34,7 @@ public class iTween : MonoBehaviour
 		it.loop = string.Equals(h["looptype"] as string, "loop", StringComparison.OrdinalIgnoreCase);
 	}
 
-	void Update()
-	{
+	void Update() {
 		if (finished) return;
 		float dt = Time.deltaTime;
 		if (delay > 0) {

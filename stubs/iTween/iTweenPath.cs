@@ -2,7 +2,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class iTweenPath : MonoBehaviour
-{
+public class iTweenPath : MonoBehaviour {
 	public List<Vector3> nodes = new List<Vector3>();
 }
