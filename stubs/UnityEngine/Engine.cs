@@ -183,7 +183,7 @@ namespace UnityEngine {
 		static IEnumerable<FieldInfo> SerializedFields(Type type) {
 			for (Type t = type; t != typeof(Component) && t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(ALL))
-					if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsNotSerialized && !f.IsStatic)
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsStatic)
 						yield return f;
 		}
 
