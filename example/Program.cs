@@ -21,6 +21,7 @@ public static class Program {
 					return;
 				case "click":
 					if (words.Length < 2 || !scene.Click(words[1])) Console.WriteLine("No button " + words.ElementAtOrDefault(1) + " on screen");
+					Engine.RunFrame(SceneBuilder.FRAME);
 					break;
 				case "left":
 				case "right":

@@ -531,7 +531,7 @@ public class Astronaut : MonoBehaviour {
 			Time.timeScale = 1.0f;
 			GameplayManager.instance.GameTimeScale = 1.0f;
 		}
-		FadeoutLoopedSound ();
+		KillLoopedSound ();
 		if (AstronautType != "regulars") {
 			AstronautsManager.instance.Specials.Remove (this);
 		}

@@ -37,8 +37,7 @@ public class Docks : MonoBehaviour {
 			GameplayManager.instance.pointsLeft.ShowGemPoints(astronaut.gemValue);
 		AudioController.instance.PlayClip(GameplayManager.instance.GemsSound);
 
-		if (astronaut.isVIP)
-			astronaut.DestroyVIP();
-		astronaut.Invoke("DestroyScored", 0.5f);
+		astronaut.DestroyVIP();
+		astronaut.Invoke("DestroyScored", 2f);
 	}
 }

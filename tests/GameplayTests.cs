@@ -76,8 +76,22 @@ public class GameplayTests {
 		Assert.Equal(1 + 0.5f * 2 / 30, GameplayManager.instance.GetGameSpeed(), 4);
 		Assert.Equal(2, GameplayManager.instance.pointsRight.transform.childCount);
 		Assert.Equal(0, GameplayManager.instance.pointsLeft.transform.childCount);
-		SceneBuilder.Wait(0.6f);
+		SceneBuilder.Wait(2.05f);
 		Assert.True(!a);
+	}
+
+	[Fact]
+	public void FlightSoundsOfScoredAndLostJetmenStop() {
+		Play.Game();
+		AstronautSpawner.instance.Spawn("jetman", 0);
+		Play.Guide(AstronautSpawner.instance.Spawn("jetman", 0));
+		AstronautSpawner.instance.Spawn("jetman", 0);
+		Astronaut lost = AstronautSpawner.instance.Spawn("jetman", 0);
+		Play.Until(() => lost.killed);
+		SceneBuilder.Wait(2.5f);
+		Transform pool = AudioController.instance.transform;
+		for (int i = 0; i < pool.childCount; i++)
+			Assert.False(pool.GetChild(i).GetComponent<AudioSource>().isPlaying);
 	}
 
 	[Fact]
