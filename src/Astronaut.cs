@@ -193,7 +193,7 @@ public class Astronaut : MonoBehaviour {
 
 		}
 		//land and placed on platform switch
-		if (timeToPlatform <= 0.164f && goesToPlatform != PlatformPosition.Miniature) {			
+		if (!killed && timeToPlatform <= 0.164f && goesToPlatform != PlatformPosition.Miniature) {			
 			animator.SetInteger ("State", 1);
 			Invoke ("ToIdle", 0.34f);
 		}

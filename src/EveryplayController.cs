@@ -23,6 +23,12 @@ public class EveryplayController : MonoBehaviour {
 	}
 
 
+	void OnDestroy () {
+		Everyplay.ReadyForRecording -= OnReadyForRecording;
+		Everyplay.FaceCamRecordingPermission -= CheckForRecordingPermission;
+	}
+
+
 
 	public void StartRecording(){
 		if (Everyplay.IsRecordingSupported ()) {

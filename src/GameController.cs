@@ -233,7 +233,7 @@ public class GameController: MonoBehaviour {
 
 	void HighscoreEffect()
 	{
-		highScoreBeaten = false;
+		highScoreBeaten = true;
 	}
 
 
