@@ -63,7 +63,7 @@ public class Astronaut : MonoBehaviour {
 	{        
 		// The kill particle is parented so it follows the astronaut until SlowKill detaches it.
 		// Every destroy method then destroys it separately.
-		KillPartice = (ParticleSystem)Instantiate(AstronautsManager.instance.AstronautKillPartice, Vector3.zero, Quaternion.identity);
+		KillPartice = Instantiate(AstronautsManager.instance.AstronautKillPartice, Vector3.zero, Quaternion.identity);
 		KillPartice.transform.position = transform.position;
 		KillPartice.transform.parent = transform;
 		astronaut_size = transform.GetComponent<SpriteRenderer>().bounds.size.y;
@@ -102,7 +102,7 @@ public class Astronaut : MonoBehaviour {
 		{
 			GameplayManager.instance.ShowVipEffect ();
 
-			VIPRedLight = (GameObject)Instantiate (GameplayManager.instance.VIPRedLightPrefab, Vector3.zero, Quaternion.identity);
+			VIPRedLight = Instantiate (GameplayManager.instance.VIPRedLightPrefab, Vector3.zero, Quaternion.identity);
             
 			VIPRedLight.transform.position = transform.position;
 			VIPRedLight.transform.parent = transform;

@@ -47,7 +47,7 @@ public class AstronautSpawner : MonoBehaviour {
 
 	public Astronaut Spawn(string astronautType, int pathWayNr) {
 		PathWay pathWay = GamePathManager.instance.AstronautAllPathWays(astronautType)[pathWayNr];
-		GameObject go = (GameObject)Instantiate(AstronautsData.instance.GetAstronautByName(astronautType).astronautPrefabs, pathWay.GetPath(0).Path.nodes[0], Quaternion.identity);
+		GameObject go = Instantiate(AstronautsData.instance.GetAstronautByName(astronautType).astronautPrefabs, pathWay.GetPath(0).Path.nodes[0], Quaternion.identity);
 
 		Astronaut astronaut = go.GetComponent<Astronaut>();
 		astronaut.PathNr = 0;

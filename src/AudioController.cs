@@ -62,7 +62,7 @@ public class AudioController : MonoBehaviour {
 		sourcePool = new AudioSource[pooledAmount];
 
 		for (int i = 0; i < pooledAmount; i++) {
-			GameObject go = Instantiate (sourceTemplate) as GameObject;
+			GameObject go = Instantiate (sourceTemplate);
 			go.transform.SetParent(transform);
 			go.name = "PooledAudioSource";
 			sourcePool [i] = go.GetComponent<AudioSource>();

@@ -56,7 +56,7 @@ public class PathSettings : MonoBehaviour {
 	void CalculateLength() {
 		GameObject go = new GameObject();
 		go.transform.localPosition = Path.nodes.ToArray()[0];
-		myTween = go.transform.DOPath(Path.nodes.ToArray(), 1, PathType.CatmullRom, DG.Tweening.PathMode.Full3D, 10, (Color?)null);
+		myTween = go.transform.DOPath(Path.nodes.ToArray(), 1, PathType.CatmullRom, PathMode.Full3D, 10);
 		myTween.ForceInit();
 		lenght = myTween.PathLength();
 		myTween.Kill(false);

@@ -45,7 +45,7 @@ public class PointSpawner : MonoBehaviour {
 		}
 
 
-		GameObject PointAnimation = (GameObject) Instantiate(PointsAnimations[type], transform.position, Quaternion.identity);
+		GameObject PointAnimation = Instantiate(PointsAnimations[type], transform.position, Quaternion.identity);
 		PointAnimation.transform.parent = transform;
 		
 		PointAnimation.GetComponent<Points>().Show();

@@ -28,7 +28,7 @@ namespace DG.Tweening {
 		/// <summary>Moves position at constant speed along the path from the current position (unless it is the first node) through the nodes
 		/// (Catmull-Rom sampled at resolution points a segment, or straight lines).</summary>
 		public static Tweener DOPath(this Transform t, Vector3[] path, float duration, PathType pathType = PathType.Linear,
-			PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null) {
+			PathMode pathMode = PathMode.Full3D, int resolution = 10) {
 			List<Vector3> pts = new List<Vector3>();
 			List<float> dist = new List<float>();
 			return DOTween.Add(new Tweener(), t, duration, from => {
