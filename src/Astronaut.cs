@@ -55,7 +55,6 @@ public class Astronaut : MonoBehaviour {
 	bool TuftChange = false;
 	public bool AlienSit = false;
 	public float AlienSitTimer = 2.2f;
-	static DG.Tweening.Core.DOGetter<float> rs;
 
 	// -- Basic Astro Functions --
 

@@ -42,11 +42,9 @@ public class PathSettings : MonoBehaviour {
 	/// seconds. A zero speed divides by zero.
 	/// </summary>
 	public float GetTimeToPlatform(string AstronautType) {
-		float height = AstronautsData.instance.GetAstronautByName(AstronautType).astronautPrefabs.GetComponent<SpriteRenderer>().bounds.size.y;
 		float velocity = AstronautsData.instance.GetAstronautByName(AstronautType).speed * velocityFactor;
 		
-		float time = lenght / (velocity * GameplayManager.instance.GetGameSpeed());
-		return time;
+		return lenght / (velocity * GameplayManager.instance.GetGameSpeed());
 	 }
 
 	/// <summary>

@@ -23,16 +23,12 @@ public class Platform : MonoBehaviour {
 			
 
 			//BOUNCE!
-			float platformHeight = gameObject.transform.GetComponent<SpriteRenderer>().bounds.size.y / 2;
-			float astronautHeight = bouncedAstronaut.GetComponent<Collider2D>().bounds.size.y;
-			float letAstranautPass = platformHeight * 0.5f; //0.5 of platform height 
 
 			if (DownPlatform) {
 				bouncedAstronaut.Bounce();
 				animator.SetTrigger("Blink");
 				// Dip 0.1 below rest and return after 0.1 s; the rest heights of 3.5 and -3.5 must
 				// match those in IntroAnimation.
-				Sequence seq =  DOTween.Sequence();
 				gameObject.transform.DOLocalMoveY(-3.6f, 0.1f);
 				gameObject.transform.DOLocalMoveY(-3.5f, 0.1f).SetDelay(0.1f);	
 			} else {				

@@ -85,8 +85,6 @@ namespace DG.Tweening {
 
 	public class Tweener : Tween { }
 
-	public class Sequence : Tween { }
-
 	public class TweenParams {
 		internal Ease ease = Ease.OutQuad;
 		internal AnimationCurve curve;
@@ -106,8 +104,6 @@ namespace DG.Tweening {
 			return Vector(null, duration, () => new Vector3(getter().a, 0, 0),
 				v => { Color c = getter(); c.a = v.x; setter(c); }, new Vector3(endValue, 0, 0));
 		}
-
-		public static Sequence Sequence() { return new Sequence(); }
 
 		/// <summary>A tween of a Vector3 value (floats ride in x) from its value at the start to end.</summary>
 		internal static Tweener Vector(UnityEngine.Object target, float duration, Func<Vector3> get, Action<Vector3> set, Vector3 end) {
