@@ -10,7 +10,8 @@ public class GameController: MonoBehaviour {
 
 	public static GameController instance;
 
-	public static GemAmountChanged OnGemAmountChanged;	public delegate void GemAmountChanged(int currentAmount);
+	public static GemAmountChanged OnGemAmountChanged;
+	public delegate void GemAmountChanged(int currentAmount);
 
 	const int RATE_EVERY_X_HIGHSCORES = 3;
 
@@ -70,7 +71,6 @@ public class GameController: MonoBehaviour {
 		// Invoke runs on scaled time, so gameplay starts one second later, and not at all while
 		// Time.timeScale is 0.
 		Invoke("DelayedStartGame", 1f);
-		return;
 	}
 
 	void DelayedStartGame()
